@@ -38,7 +38,7 @@ public class GameScene {
 	private readonly List<GameObject> titled = new List<GameObject>();
 	private readonly List<GameObject> rows = new List<GameObject>();
 	private readonly List<AudioSource> audioSources = new List<AudioSource>();
-	private readonly List<int> soundsReported = new List<int>();
+	private readonly Dictionary<AudioSource, int> soundsReported = new Dictionary<AudioSource, int>();
 	private int urlsReported = Application.openedURLs.Count;
 	private int scenesReported = SceneManager.loadedScenes.Count;
 	private int adsReported;
@@ -384,7 +384,10 @@ public class GameScene {
 	/// last full-screen object that is shown.
 	/// </summary>
 	public List<GameObject> Clickable() {
-		List<GameObject> shown = Shown();
+		return Clickable(Shown());
+	}
+
+	private List<GameObject> Clickable(List<GameObject> shown) {
 		int top = shown.FindLastIndex(node => modals.Contains(node));
 		return shown.Skip(top + 1).Where(node => (node.GetComponent<Button>() != null && node.GetComponent<Button>().interactable)
 			|| node.GetComponent<ArrangeEventsAnswerButton>() != null).ToList();
@@ -436,7 +439,7 @@ public class GameScene {
 	/// </summary>
 	public string Screen() {
 		List<GameObject> shown = Shown();
-		List<GameObject> clickable = Clickable();
+		List<GameObject> clickable = Clickable(shown);
 		StringBuilder screen = new StringBuilder();
 		foreach (GameObject node in shown) {
 			if (titled.Contains(node)) {
@@ -460,13 +463,10 @@ public class GameScene {
 			}
 		}
 
-		for (int i = 0; i < audioSources.Count; i++) {
-			if (soundsReported.Count <= i) {
-				soundsReported.Add(0);
-			}
-			int reported = soundsReported[i];
-			Report(screen, "sounds of " + audioSources[i].gameObject.name, audioSources[i].playedClips.Select(clip => clip.name).ToList(), ref reported);
-			soundsReported[i] = reported;
+		foreach (AudioSource source in audioSources) {
+			int reported = soundsReported.GetValueOrDefault(source);
+			Report(screen, "sounds of " + source.gameObject.name, source.playedClips.Select(clip => clip.name).ToList(), ref reported);
+			soundsReported[source] = reported;
 		}
 		Report(screen, "opened", Application.openedURLs, ref urlsReported);
 		Report(screen, "scene loaded", SceneManager.loadedScenes, ref scenesReported);

@@ -1,6 +1,7 @@
 // The start: a round of the game scene in the console. It builds the scene, starts a round of the
 // category named on the command line as the menu would, then plays typed commands, one a line.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -22,6 +23,7 @@ public static class Program {
 		string line;
 		while (SceneManager.loadedScenes.Count == 0 && (line = Console.ReadLine()) != null) {
 			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			List<GameObject> clickable = scene.Clickable();
 			int number;
 			int place;
 			try {
@@ -32,10 +34,10 @@ public static class Program {
 				} else if (words[0] == "escape" || words[0] == "esc") {
 					scene.PressEscape();
 				} else if (words.Length == 3 && words[0] == "drag" && int.TryParse(words[1], out number) && int.TryParse(words[2], out place)
-						&& number >= 1 && number <= scene.Clickable().Count && place >= 1 && place <= 4) {
-					scene.Drag(scene.Clickable()[number - 1], scene.arrangeEvents.AnswerPlaces[place - 1]);
-				} else if (words.Length == 1 && int.TryParse(words[0], out number) && number >= 1 && number <= scene.Clickable().Count) {
-					scene.Click(scene.Clickable()[number - 1]);
+						&& number >= 1 && number <= clickable.Count && place >= 1 && place <= 4) {
+					scene.Drag(clickable[number - 1], scene.arrangeEvents.AnswerPlaces[place - 1]);
+				} else if (words.Length == 1 && int.TryParse(words[0], out number) && number >= 1 && number <= clickable.Count) {
+					scene.Click(clickable[number - 1]);
 				} else {
 					Console.WriteLine(Help);
 					continue;
