@@ -60,13 +60,13 @@ public class AnswerKeyboardController : MonoBehaviour
         int buttonFontSize = 40;
         foreach (string answerLine in answerLines)
         {
-            // Lines over 12 characters use 40px slots with font 30, and lines over 9 use 50px with
-            // font 36. Otherwise slots are 60px with font 40.
+            // The longest line decides: over 12 characters gives 40px slots with font 30, and over
+            // 9 gives 50px with font 36. Otherwise slots are 60px with font 40.
             if (answerLine.Length > 12)
             {
                 buttonWidth = 40f;
                 buttonFontSize = 30;
-			} else if (answerLine.Length > 9)
+			} else if (answerLine.Length > 9 && buttonWidth > 50f)
             {
                 buttonWidth = 50f;
                 buttonFontSize = 36;
@@ -123,7 +123,7 @@ public class AnswerKeyboardController : MonoBehaviour
     {
         while (allAnswerButtonGameObjects.Count > 0)
         {
-            answerButtonGameObjects[0].GetComponent<KeyboardAnswerButton>().ResetButton();
+            allAnswerButtonGameObjects[0].GetComponent<KeyboardAnswerButton>().ResetButton();
             answerButtonObjectPool.ReturnObject(allAnswerButtonGameObjects[0]);
             allAnswerButtonGameObjects.RemoveAt(0);
         }
@@ -556,11 +556,15 @@ public class AnswerKeyboardController : MonoBehaviour
             else
             {
                 // If no free button has the letter, it is taken from a slot where it sits in the
-                // wrong place, and that slot is cleared. If neither exists, the slot is left as it
-                // is.
+                // wrong place, and that slot is cleared; the wrong letter in this slot is freed. If
+                // neither exists, the slot is left as it is.
                 KeyboardAnswerButton wrongAnswerButton = GetWrongAnswerButtonForChar(letter, correctAnswer);
                 if (wrongAnswerButton != null)
                 {
+                    if (answerButton.GetAvailableButton() != null)
+                    {
+                        answerButton.GetAvailableButton().ResetButton(0f);
+                    }
                     KeyboardAvailableButton availableButton = wrongAnswerButton.GetAvailableButton();
                     wrongAnswerButton.ResetButton();
                     answerButton.SetCorrectAvailableButton(availableButton);

@@ -39,6 +39,18 @@ public class GuessTests {
 	}
 
 	[Fact]
+	public void SlotsFitTheLongestLineOfTheAnswer() {
+		GameScene scene = Scenes.New();
+		scene.gameDataManager.questions.RemoveAll(question => question.uuid != "landmarks-1");
+		scene.gameDataManager.questions[0].answer.properties["correctAnswer"] = "Constantinople\nHagia Sophia";
+		scene.Start("landmarks");
+
+		Assert.Equal(26, scene.keyboard.answerButtonParent.childCount);
+		Assert.All(Children(scene.keyboard.answerButtonParent), slot => Assert.Equal(40f, slot.GetComponent<RectTransform>().sizeDelta.x));
+		Assert.All(Children(scene.keyboard.answerButtonParent), slot => Assert.Equal(30, slot.GetComponent<Text>().fontSize));
+	}
+
+	[Fact]
 	public void WrongGuessIsMarkedWrong() {
 		GameScene scene = Scenes.Round("landmarks-2");
 		Type(scene, "BIGBNE");
@@ -108,5 +120,29 @@ public class GuessTests {
 		Assert.Equal("C", slots[0]);
 		Assert.Equal(2, slots.Count(letter => letter != ""));
 		Assert.All(Enumerable.Range(0, 9).Where(i => slots[i] != ""), i => Assert.Equal("COLOSSEUM"[i].ToString(), slots[i]));
+	}
+
+	[Fact]
+	public void FillInLettersFreesTheWrongLetterOfTheSlotItFills() {
+		GameScene scene = Scenes.Round("landmarks-3", 15);
+		string answer = "EIFFELTOWER";
+		List<string> keyboard = scene.Clickable().Where(node => node.GetComponent<KeyboardAvailableButton>() != null).Select(node => node.GetComponent<Text>().text).ToList();
+		// two letters that the keyboard holds once each, typed into each other's slot
+		List<int> swapped = Enumerable.Range(0, answer.Length).Where(i => keyboard.Count(letter => letter == answer[i].ToString()) == 1).Take(2).ToList();
+		char[] typed = answer.Substring(0, swapped[1] + 1).ToCharArray();
+		typed[swapped[0]] = answer[swapped[1]];
+		typed[swapped[1]] = answer[swapped[0]];
+		Type(scene, new string(typed));
+
+		scene.Click("Hint");
+		scene.Click("Fill in letters (15 credits)");
+
+		// one of the two slots now holds its own letter, and the letter it held is free again
+		List<string> slots = Slots(scene).Select(slot => slot.GetComponent<Text>().text).ToList();
+		int fixedSlot = swapped.Single(i => slots[i] == answer[i].ToString());
+		int emptySlot = swapped.Single(i => i != fixedSlot);
+		Assert.Equal("", slots[emptySlot]);
+		Type(scene, answer[emptySlot].ToString());
+		Assert.Equal(answer[emptySlot].ToString(), Slots(scene).Select(slot => slot.GetComponent<Text>().text).ToList()[emptySlot]);
 	}
 }
