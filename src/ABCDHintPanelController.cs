@@ -27,14 +27,14 @@ public class ABCDHintPanelController : MonoBehaviour {
 	/// Only the two statuses below change the panel; USED and UNKNOWN leave it as is.
 	/// </summary>
 	public void OnClickHint() {
-		ABCDHintPanelController.HintStatus result = ABCDController.UseHint();
+		HintStatus result = ABCDController.UseHint();
 
-		if (result.Equals(ABCDHintPanelController.HintStatus.NOT_ENOUGH_CREDIT)) {
+		if (result.Equals(HintStatus.NOT_ENOUGH_CREDIT)) {
 			FindObjectOfType<SoundManager>().PlayMenuClickSound();
 			GameDataManager gameDataManager = FindObjectOfType<GameDataManager>();
 			CreditsText.text = "Your credit: " + gameDataManager.credits;
 			ConfirmPopup.GetComponent<Animator>().Play("enlarge");
-		} else if (result.Equals(ABCDHintPanelController.HintStatus.USED_LAST)) {
+		} else if (result.Equals(HintStatus.USED_LAST)) {
 			// After the second hint the hint button is hidden, since UseHint would only return
 			// UNKNOWN.
 			HintButton.GetComponent<Animator>().Play("shrink");

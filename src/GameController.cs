@@ -8,7 +8,7 @@ public class GameController : MonoBehaviour {
 		MIXED_ROUND
 	}
 
-	public GameController.GameMode gameMode;
+	public GameMode gameMode;
 
 	public GameplayMixedRoundController gameplayMixedRoundController;
 
