@@ -34,8 +34,7 @@ public class ArrangeEventsController : TrueFalseController {
 		AnswerButtons[answerNums[2]].GetComponent<ArrangeEventsAnswerButton>().Setup(answerNums[2], (string) question.answer.properties["event3"]);
 		AnswerButtons[answerNums[3]].GetComponent<ArrangeEventsAnswerButton>().Setup(answerNums[3], (string) question.answer.properties["event4"]);
 
-		Animator a = QuestionCircle.GetComponent<Animator>();
-		a.Play("enlarge");
+		QuestionCircle.GetComponent<Animator>().Play("enlarge");
 
 		// Buttons are reset to invisible so SetupButtons can enlarge them again in sequence.
 		AnswerButtons[0].GetComponent<Animator>().Play("not-visible");

@@ -7,10 +7,6 @@ using UnityEngine.UI;
 public class TrueFalseController : Controller
 {
 
-    public TrueFalseController()
-    {
-    }
-
     /// <summary>
     /// Virtual so subclasses can override Start and still call this base version.
     /// </summary>
